@@ -363,11 +363,11 @@ namespace GoogleHomeActions
 
 			if (Device.RuntimePlatform == Device.iOS)
 			{
-				menuList.Add(new MorePageItem("See all our Apps", "SideMenuRTA.png", MoreItemAction.RTA));
+				menuList.Add(new MorePageItem("See all our Apps", "SideMenuRTA.png", MoreItemAction.DRALADEX));
 			}
 			else
 			{
-				menuList.Add(new MorePageItem("See all our Apps", "SideMenuRTI.png", MoreItemAction.RTA));
+				menuList.Add(new MorePageItem("See all our Apps", "SideMenuRTI.png", MoreItemAction.DRALADEX));
 			}
 
 			if (Device.OS == TargetPlatform.iOS)
@@ -417,9 +417,9 @@ namespace GoogleHomeActions
 				case MoreItemAction.FB:
 					DependencyService.Get<IRTASocialFollow>().ShowFacebookPage();
 					break;
-				case MoreItemAction.RTA:
+				case MoreItemAction.DRALADEX:
 
-					DependencyService.Get<IRTASocialFollow>().ShowAllRTAApps();
+					DependencyService.Get<IRTASocialFollow>().ShowAllDRALADEXApps();
 					break;
 
 				case MoreItemAction.IAP:

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -16,6 +17,19 @@ namespace GoogleHomeActions
 		public TrulyObservableCollection()
 			: base()
 		{
+			CollectionChanged += TrulyObservableCollection_CollectionChanged;
+		}
+
+		/// <summary>
+		/// Starts with the given items, each subscribed like an added one.
+		/// </summary>
+		public TrulyObservableCollection(List<T> list)
+			: base(list)
+		{
+			foreach (T item in this)
+			{
+				item.PropertyChanged += item_PropertyChanged;
+			}
 			CollectionChanged += TrulyObservableCollection_CollectionChanged;
 		}
 
