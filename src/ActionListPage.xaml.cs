@@ -274,6 +274,7 @@ namespace GoogleHomeActions
 
 		void Handle_DetailsClicked (object sender, EventArgs e)
 		{
+			DependencyService.Get<IRTASocialFollow>().LaunchOtherApp(topAction.DetailsLink);
 		}
 
 		void Handle_FavsClicked (object sender, EventArgs e)

@@ -68,11 +68,11 @@ namespace GoogleHomeActions
             else
             {
                 // Edits go straight onto the shared object; Title raises PropertyChanged so lists
-                // refresh, but nothing here writes Settings.UserActions, so these changes are not
-                // stored by this method.
+                // refresh, and the whole list is stored again.
                 oldAction.Title = entryTitle.Text;
                 oldAction.InvocationName = entryInvocationName.Text;
                 oldAction.Curation = editorDescription.Text;
+                Helpers.Settings.UserActions = Newtonsoft.Json.JsonConvert.SerializeObject(root.userActions.UserActionsList);
             }
 
             Navigation.PopAsync(true);

@@ -22,12 +22,15 @@ namespace PhoneStandIn
 		static bool started;
 
 		/// <summary>
-		/// What the platform project does before it loads the app: Forms' services.
+		/// What the platform project does before it loads the app: Forms' services and the app's
+		/// advert and store services.
 		/// </summary>
 		public static void Init()
 		{
 			Device.PlatformServices = new PlatformServices();
 			DependencyService.Register<ISystemResourcesProvider, SystemResources>();
+			DependencyService.Register<IAdMobDisplay, Adverts>();
+			DependencyService.Register<IInAppPurchases, Store>();
 			if (started)
 				return;
 			started = true;
