@@ -23,6 +23,119 @@ namespace GoogleHomeActions.Tests
 		}
 
 		[Fact]
+		public void TodayShowsARandomActionAndShuffleShowsAnother()
+		{
+			var today = Root.PageTodayAction;
+			var action = Root.topActions.TopList.Single(a => a.Title == Named<Label>(today, "lblTitle").Text);
+			Assert.Equal(action.CategoryName, Named<Label>(today, "lblCategory").Text);
+			Assert.Equal(action.TopOrder.ToString(), Named<Label>(today, "lblPosition").Text);
+			var html = ((HtmlWebViewSource)Named<WebView>(today, "webCuration").Source).Html;
+			Assert.Contains(action.Curation + "<p>Invocation Name: <b>" + action.InvocationActual + "</b>", html);
+			Assert.Contains(Enumerable.Range(0, 100), i =>
+			{
+				Tap(today, "Shuffle");
+				return Named<Label>(today, "lblTitle").Text != action.Title;
+			});
+		}
+
+		[Fact]
+		public void FirstStartOverlayStaysHiddenOnceClosed()
+		{
+			var today = Root.PageTodayAction;
+			Assert.True(Named<BoxView>(today, "boxFull").IsVisible);
+			Named<Button>(today, "btnAdvert").SendClicked();
+			Assert.False(Named<BoxView>(today, "boxFull").IsVisible);
+			Assert.False(Named<Image>(today, "imgAdvert").IsVisible);
+			Assert.False(Named<BoxView>(Restart().PageTodayAction, "boxFull").IsVisible);
+		}
+
+		[Fact]
+		public void CategoriesWithActionsOpenTheirActionsByRank()
+		{
+			var list = Named<ListView>(Tab(1), "flowListCategories");
+			Assert.Equal(new[] { "Food and Drink", "Games and Fun", "Home Control", "Music", "News" }, Rows<SkillCategory>(list).Select(c => c.Title));
+			TapRow<SkillCategory>(list, c => c.Title == "Food and Drink");
+			var page = (TopActions)Shown(1);
+			Assert.Equal("Food and Drink", Named<Label>(page, "lblCatTitle").Text);
+			Assert.Equal(Color.FromHex("#81c784"), Named<Grid>(page, "gridHeader").BackgroundColor);
+			Assert.Equal(new[] { "Recipe Reader", "Tea Timer", "Wine Pairing" }, Rows<TopAction>(Named<ListView>(page, "tblTop10")).Select(a => a.Title));
+			Tap(page, "Back");
+			Assert.IsType<TopCategories>(Shown(1));
+		}
+
+		[Fact]
+		public void ActionDetailsShowTheTappedAction()
+		{
+			var details = OpenAction("Recipe Reader");
+			Assert.Equal("Recipe Reader", Named<Label>(details, "lblTitle").Text);
+			Assert.Equal("Food and Drink", Named<Label>(details, "lblCategory").Text);
+			Assert.Equal("1", Named<Label>(details, "lblPosition").Text);
+			Assert.Contains("Invocation Name: <b>ask Recipe Reader for a soup</b>", ((HtmlWebViewSource)Named<WebView>(details, "webCuration").Source).Html);
+			Assert.True(Named<Button>(details, "btnDetails").IsEnabled);
+			Tap(details, "Back");
+			Assert.IsType<TopActions>(Shown(1));
+		}
+
+		[Fact]
+		public void SayItShowsTheWakeWordAndInvocationOrTitle()
+		{
+			Tap(OpenAction("Recipe Reader"), "Say it");
+			Tap(Shown(1), "Back");
+			TapRow<TopAction>(Named<ListView>(Shown(1), "tblTop10"), a => a.Title == "Tea Timer");
+			Tap(Shown(1), "Say it");
+			Assert.Equal(new[] { "OK Google, ask Recipe Reader for a soup", "OK Google, Tea Timer" }, Alerts.Select(a => a.Message));
+			Assert.All(Alerts, a => Assert.Equal("Say out loud", a.Title));
+		}
+
+		[Fact]
+		public void ChosenWakeWordIsSavedAndUsed()
+		{
+			var picker = Named<Picker>(Tab(4), "pickCommand");
+			Assert.Equal("OK Google", picker.SelectedItem);
+			picker.SelectedIndex = picker.Items.IndexOf("Hey Google");
+			Restart();
+			Assert.Equal("Hey Google", Named<Picker>(Root.PageMore, "pickCommand").SelectedItem);
+			Tap(Root.PageTodayAction, "Say it");
+			Assert.StartsWith("Hey Google, ", Alerts.Single().Message);
+		}
+
+		[Fact]
+		public void FavouritesAreListedShadedOpenedAndKept()
+		{
+			var favs = Tab(2);
+			Assert.True(Named<Label>(favs, "lblNoFavTop").IsVisible);
+			var details = OpenAction("Song Quiz");
+			Tap(details, "Favourite");
+			Tap(details, "Back");
+			TapRow<TopAction>(Named<ListView>(Shown(1), "tblTop10"), a => a.Title == "Sleep Sounds");
+			Tap(Shown(1), "Favourite");
+			Tab(2);
+			Assert.False(Named<Label>(favs, "lblNoFavTop").IsVisible);
+			var rows = Rows<TopAction>(Named<ListView>(favs, "tblFavTop"));
+			Assert.Equal(new[] { "Song Quiz", "Sleep Sounds" }, rows.Select(a => a.Title));
+			Assert.NotEqual(rows[0].FavBackground, rows[1].FavBackground);
+
+			favs = Restart().PageFavActions;
+			Tab(2);
+			var list = Named<ListView>(favs, "tblFavTop");
+			Assert.Equal(new[] { "Song Quiz", "Sleep Sounds" }, Rows<TopAction>(list).Select(a => a.Title));
+			TapRow<TopAction>(list, a => a.Title == "Song Quiz");
+			Assert.Equal("Song Quiz", Named<Label>(Shown(2), "lblTitle").Text);
+			Tap(Shown(2), "Favourite");
+			Tap(Shown(2), "Back");
+			Assert.Equal(new[] { "Sleep Sounds" }, Rows<TopAction>(list).Select(a => a.Title));
+		}
+
+		[Fact]
+		public void ShareHandsTheActionToTheShareSheet()
+		{
+			var action = Root.topActions.TopList.Single(a => a.Title == Named<Label>(Root.PageTodayAction, "lblTitle").Text);
+			Tap(Root.PageTodayAction, "Share");
+			Assert.Contains("Share: " + GlobalSettings.ShareAppTitle + "\nTry out this cool OK Google Google Home Action.\r\nOK Google, "
+				+ action.InvocationActual + "\r\n" + GlobalSettings.ShareAppLink, Printed);
+		}
+
+		[Fact]
 		public void MyActionsAreAddedEditedAndDeleted()
 		{
 			var page = (MyActions)Tab(3);
