@@ -62,8 +62,7 @@ namespace GoogleHomeActions
 				// Stops at the first empty line, so a blank line in the file ends parsing early.
 				while (line.Length > 0 && pos > 0) {
 					int p1 = line.IndexOf (",");
-					// A line starting with a comma has an empty ID and is not parsed, and pos does
-					// not advance past it.
+					// A line starting with a comma has an empty ID and is skipped.
 					if (p1 != 0) {
 						int p3 = line.IndexOf(",", p1+1);
 						int p5 = line.IndexOf (",", p3+1);
@@ -77,18 +76,18 @@ namespace GoogleHomeActions
 						// commas but the title may not.
 						cat.ImageName = line.Substring (p5 + 1);
 						CategoryList.Add (cat);
-
-						pos++;
-						if (pos >= fileContents.Length) {
-							// just in case :)
-							break;
-						}
-						// Moves to the next "\r" and leaves pos on it; e.g. "A\rB\r" after "A"
-						// gives pos 2, newpos 4, line "B".
-						int newpos = fileContents.IndexOf ("\r", pos) + 1;
-						line = fileContents.Substring (pos, newpos - pos - 1);
-						pos = newpos - 1;
 					}
+
+					pos++;
+					if (pos >= fileContents.Length) {
+						// just in case :)
+						break;
+					}
+					// Moves to the next "\r" and leaves pos on it; e.g. "A\rB\r" after "A"
+					// gives pos 2, newpos 4, line "B".
+					int newpos = fileContents.IndexOf ("\r", pos) + 1;
+					line = fileContents.Substring (pos, newpos - pos - 1);
+					pos = newpos - 1;
 				}
 			}
 		}
