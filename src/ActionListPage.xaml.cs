@@ -153,7 +153,7 @@ namespace GoogleHomeActions
 				}
 
 				ban = new AdMobBannerView();
-				ban.MinimumWidthRequest = i;
+				ban.MinimumHeightRequest = i;
 				ban.HeightRequest = i;
 
 				ban.VerticalOptions = LayoutOptions.FillAndExpand;

@@ -99,7 +99,7 @@ namespace GoogleHomeActions
 
             // The placeholder is real editor text, so it has to be rejected as if the description
             // were empty.
-            if (editorDescription.Text == null || editorDescription.Text == DescPlaceHolder)
+            if (editorDescription.Text == null || editorDescription.Text.Length == 0 || editorDescription.Text == DescPlaceHolder)
             {
                 DisplayAlert("Action", "Please enter a description", "OK");
                 return false;

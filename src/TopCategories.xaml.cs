@@ -30,7 +30,7 @@ namespace GoogleHomeActions
 						}
 
 						ban = new AdMobBannerView ();
-						ban.MinimumWidthRequest = h;
+						ban.MinimumHeightRequest = h;
 						ban.HeightRequest = h;
 						ban.VerticalOptions = LayoutOptions.FillAndExpand;
 						this.stkMain.Children.Add (ban);

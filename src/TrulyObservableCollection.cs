@@ -55,6 +55,18 @@ namespace GoogleHomeActions
 			}
 		}
 
+		/// <summary>
+		/// Clear raises a Reset without OldItems, so the items are unsubscribed here first.
+		/// </summary>
+		protected override void ClearItems()
+		{
+			foreach (T item in this)
+			{
+				item.PropertyChanged -= item_PropertyChanged;
+			}
+			base.ClearItems();
+		}
+
 		private void item_PropertyChanged(object sender, 
 			PropertyChangedEventArgs e)
 		{

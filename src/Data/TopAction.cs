@@ -157,16 +157,17 @@ namespace GoogleHomeActions.Data
                     if (actions.CategoryID == cat.ID)
                     {
                         TopCategoryList.Add(cat);
-                        cat.RowID = rowID++;
                         break;
                     }
                 }
 
             }
 
-            // RowIDs are given out before sorting by title, so the shading can follow the original
-            // order instead of the sorted one.
+            // RowIDs are given out after sorting by title, so the shading alternates down the
+            // sorted list.
             TopCategoryList.Sort((x, y) => x.Title.CompareTo(y.Title));
+            foreach (SkillCategory cat in TopCategoryList)
+                cat.RowID = rowID++;
         }
 
         public void PopulateCategoryNames(List<TopAction> list, SkillCategories Categories)
