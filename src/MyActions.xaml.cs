@@ -31,7 +31,7 @@ namespace GoogleHomeActions
 				// Rebinds on each appearance so commands added or edited elsewhere show; the empty
 				// label tracks the count at that moment.
 				tblActions.ItemsSource = root.userActions.UserActionsList;
-				lblNoAcxtions.IsVisible = root.userActions.UserActionsList.Count == 0;
+				lblNoActions.IsVisible = root.userActions.UserActionsList.Count == 0;
 			}
 			
 		}
@@ -50,11 +50,9 @@ namespace GoogleHomeActions
 		/// <summary>
 		/// Context-menu delete; the tapped command comes from CommandParameter.
 		/// </summary>
-		async void bd (object sender2, EventArgs e2) 
+		async void Handle_DeleteClicked (object sender, EventArgs e) 
 		{
-			var mi = ((MenuItem)sender2);
-
-			TopAction item = (TopAction)mi.CommandParameter;
+			TopAction item = (TopAction)((MenuItem)sender).CommandParameter;
 			root.userActions.RemoveUserAction(item);
 		}	
 		async void Handle_AddClicked (object sender, EventArgs e)

@@ -139,7 +139,7 @@ namespace GoogleHomeActions.Tests
 		public void MyActionsAreAddedEditedAndDeleted()
 		{
 			var page = (MyActions)Tab(3);
-			Assert.True(Named<Label>(page, "lblNoAcxtions").IsVisible);
+			Assert.True(Named<Label>(page, "lblNoActions").IsVisible);
 
 			Tap(page, "Add");
 			var edit = (EditAction)Shown(3);
@@ -148,7 +148,7 @@ namespace GoogleHomeActions.Tests
 			Named<Editor>(edit, "editorDescription").Text = "Boils the water.";
 			Tap(edit, "Save");
 			Assert.Same(page, Shown(3));
-			Assert.False(Named<Label>(page, "lblNoAcxtions").IsVisible);
+			Assert.False(Named<Label>(page, "lblNoActions").IsVisible);
 
 			TapRow<TopAction>(Named<ListView>(page, "tblActions"), a => a.Title == "Kettle");
 			var details = (ActionDetails)Shown(3);
@@ -168,7 +168,7 @@ namespace GoogleHomeActions.Tests
 			Tap(Shown(3), "Delete");
 			Assert.Equal("Are you sure you want to Delete?", Alerts.Last().Message);
 			Assert.Same(page, Shown(3));
-			Assert.True(Named<Label>(page, "lblNoAcxtions").IsVisible);
+			Assert.True(Named<Label>(page, "lblNoActions").IsVisible);
 			Assert.Empty(Restart().userActions.UserActionsList);
 		}
 

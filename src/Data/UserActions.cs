@@ -69,12 +69,12 @@ namespace GoogleHomeActions.Data
                 a.RowID = rowid++;
         }
 
-        public void AddUserAction(string title, string invocation, string descriptipon)
+        public void AddUserAction(string title, string invocation, string description)
         {
             TopAction topAction = new TopAction();
             topAction.Title = title;
             topAction.InvocationName = invocation;
-            topAction.Curation = descriptipon;
+            topAction.Curation = description;
             topAction.ID = GetNewID();
             UserActionsList.Add(topAction);
 
