@@ -299,8 +299,6 @@ namespace GoogleHomeActions
 			// page.
 			try
 			{
-				string urlapp = GlobalSettings.ShareAppLink;
-
 				string share = "Try out this cool " + GlobalSettings.ShareDevicePrompt + " Google Home Action.\r\n" +
 				               GlobalSettings.ShareDeviceWakeWord + ", " + topAction.InvocationActual + "\r\n";
 
@@ -309,7 +307,7 @@ namespace GoogleHomeActions
 				            Title = GlobalSettings.ShareAppTitle,
 				            Text = share,
 
-				            Url = urlapp
+				            Url = GlobalSettings.ShareAppLink
 			            });
 
 			}

@@ -13,7 +13,6 @@ namespace GoogleHomeActions
 		/// </summary>
 		public SkillCategory GetCategory(string CategoryID)
 		{
-			SkillCategory cat = null;
 			if (CategoryID == null)
 			{
 				return new SkillCategory ("-1", "My Action", "MyCategory.png");
@@ -26,7 +25,7 @@ namespace GoogleHomeActions
 					return c;
 				}
 			}
-			return cat;
+			return null;
 		}
 
 		public List<SkillCategory> CategoryList = new List<SkillCategory>();

@@ -309,14 +309,12 @@ namespace GoogleHomeActions.Data
 
         public TopAction GetRandomAction()
         {
-            TopAction ta = null;
-
             // A new Random on each call is seeded from the clock, so two calls very close together
             // can return the same action.
             Random rnd = new Random();
 
             if (TopList.Count == 0)
-                return ta;
+                return null;
 
             int rndNum = rnd.Next(0, TopList.Count);
 
