@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GoogleHomeActions.Tests
 {
-	public class JobTests : AppTest
+	public class FeatureTests : AppTest
 	{
 		[Fact]
 		public void StartShowsFiveTabsWithTheBundledData()
